@@ -48,7 +48,7 @@ public static class Game
 		garage.PurchaseDialouge = Make ("PurchaseDialouge", false, dialog);
 		garage.NoCashDialog = Make ("NoCashDialog", false, dialog);
 		garage.Cars = Enumerable.Range (0, 7).Select (i => Make ("Bus" + i)).ToArray ();
-		garage.busPrices = new [] { 0, 300, 500, 800, 1200, 1600, 2000 };
+		garage.busPrices = new [] { 0, 50, 100, 150, 200, 250, 300 };
 		garage.vehicleSettings = Enumerable.Range (0, 3).Select (i => Make ("Bar" + i).AddComponent<Image> ()).ToArray ();
 		Host.Begin ();
 	}

@@ -48,7 +48,7 @@ public class GameTests
 		PlayerPrefs.SetInt ("Car1Status", 0);
 		PlayerPrefs.SetInt ("Car2Status", 1);
 		Game.Garage ();
-		Assert.EndsWith ("UnlockAnimation VideoButton CarInfoDialouge BusPriceText=300$ Bus1 Bar0=0.3 Bar1=0.4 Bar2=0.3", Game.Run ("ChangeCarFun"));
+		Assert.EndsWith ("UnlockAnimation VideoButton CarInfoDialouge BusPriceText=50$ Bus1 Bar0=0.3 Bar1=0.4 Bar2=0.3", Game.Run ("ChangeCarFun"));
 		Assert.EndsWith ("UnlockAnimation SelectBTN VideoButton Bus2 Bar0=0.4 Bar1=0.4 Bar2=0.3", Game.Run ("ChangeCarFun"));
 		for (int i = 2; i < 7; i++) {
 			Game.Run ("ChangeCarFun");
@@ -60,15 +60,15 @@ public class GameTests
 	public void BuyingNeedsCashEqualToThePrice ()
 	{
 		PlayerPrefs.SetInt ("Car1Status", 0);
-		PlayerPrefs.SetInt ("Cash", 299);
+		PlayerPrefs.SetInt ("Cash", 49);
 		Game.Garage ();
 		Game.Run ("ChangeCarFun");
-		Assert.Contains ("300$ NoCashDialog", Game.Run ("UnlockedClicked"));
-		Assert.Contains ("300$ Bus1", Game.Run ("NoCash"));
+		Assert.Contains ("50$ NoCashDialog", Game.Run ("UnlockedClicked"));
+		Assert.Contains ("50$ Bus1", Game.Run ("NoCash"));
 		Assert.Contains ("PurchaseDialouge", Game.Run ("UnlockBTN_CAR_InfoClicked"));
 		Assert.Equal (1, Object.FindObjectOfType<Animator> ().state);
-		Assert.Contains ("300$ Bus1", Game.Run ("NotWantToPurchase"));
-		PlayerPrefs.SetInt ("Cash", 300);
+		Assert.Contains ("50$ Bus1", Game.Run ("NotWantToPurchase"));
+		PlayerPrefs.SetInt ("Cash", 50);
 		Assert.Contains ("VideoButton PurchaseDialouge Bus1", Game.Run ("UnlockedClicked"));
 		Assert.Contains ("CashText=0 UnlockAnimation SelectBTN VideoButton Bus1", Game.Run ("PurchaseDone"));
 		Assert.Equal (0, PlayerPrefs.GetInt ("Cash"));
