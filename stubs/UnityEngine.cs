@@ -136,7 +136,7 @@ public static class Host
 		Send ("Start");
 	}
 
-	public static void Send (string methodName)
+	static void Send (string methodName)
 	{
 		foreach (var active in objects.Where (g => g.activeInHierarchy).ToList ()) {
 			active.SendMessage (methodName);
