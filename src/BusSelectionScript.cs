@@ -36,13 +36,13 @@ public class BusSelectionScript : MonoBehaviour
 
 	public void UnlockBTN_CAR_InfoClicked(){
 	
-		PurchaseDialouge.SetActive(true);
-   		unlockAnim.Play(1);
+		UnlockedClicked ();
+   		unlockAnim.Play("Unlock");
 	
 	}
 
 	public void UnlockClicked1(){
-		unlockAnim.Play(1);
+		unlockAnim.Play("Unlock");
 	}
 
 	void Awake(){
@@ -247,12 +247,13 @@ public class BusSelectionScript : MonoBehaviour
 
 	public void VideoButtonClicked ()
 	{
-		Advertisement.Show ();
-		int cash = PlayerPrefs.GetInt ("Cash");
-		// Each click adds 20 cash.
-		cash += 20;
-		PlayerPrefs.SetInt ("Cash", cash);
-		cashText.text = string.Empty + cash;
+		Advertisement.Show (new ShowOptions { resultCallback = result => {
+			int cash = PlayerPrefs.GetInt ("Cash");
+			// Each finished video adds 20 cash.
+			cash += result == ShowResult.Finished ? 20 : 0;
+			PlayerPrefs.SetInt ("Cash", cash);
+			cashText.text = string.Empty + cash;
+		} });
 
 	}
 

@@ -76,9 +76,9 @@ public class AudioSource : Component
 
 public class Animator : Component
 {
-	public int state;
+	public string state;
 
-	public void Play (int stateNameHash) => state = stateNameHash;
+	public void Play (string stateName) => state = stateName;
 }
 
 public class Rigidbody : Component
@@ -116,7 +116,6 @@ public static class Application
 	public static void LoadLevel (string name) => levelAsked = name;
 }
 
-// The host's part, not Unity's API: the scene's objects, messages to them, and frames.
 public static class Host
 {
 	public static List<GameObject> objects = new ();

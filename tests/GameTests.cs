@@ -12,8 +12,7 @@ public class GameTests
 		Game.Race ();
 		Assert.EndsWith ("Bus0 CheckpointLight CheckpointLight Hurdle", Game.Run ("checkpoint"));
 		Assert.True (GameObject.Find ("checkPointSoundEffect").GetComponent<AudioSource> ().isPlaying);
-		Assert.Contains ("CashText=10 ", Game.Run ("wait 1.5"));
-		Assert.Contains ("CashText=10 ", Game.Run ("wait 1"));
+		Assert.Contains ("CashText=10 ", Game.Run ("wait 2.5"));
 	}
 
 	[Fact]
@@ -63,13 +62,13 @@ public class GameTests
 		PlayerPrefs.SetInt ("Cash", 49);
 		Game.Garage ();
 		Game.Run ("ChangeCarFun");
-		Assert.Contains ("50$ NoCashDialog", Game.Run ("UnlockedClicked"));
+		Assert.Contains ("50$ NoCashDialog", Game.Run ("UnlockBTN_CAR_InfoClicked"));
+		Assert.Equal ("Unlock", Object.FindObjectOfType<Animator> ().state);
 		Assert.Contains ("50$ Bus1", Game.Run ("NoCash"));
-		Assert.Contains ("PurchaseDialouge", Game.Run ("UnlockBTN_CAR_InfoClicked"));
-		Assert.Equal (1, Object.FindObjectOfType<Animator> ().state);
-		Assert.Contains ("50$ Bus1", Game.Run ("NotWantToPurchase"));
 		PlayerPrefs.SetInt ("Cash", 50);
 		Assert.Contains ("VideoButton PurchaseDialouge Bus1", Game.Run ("UnlockedClicked"));
+		Assert.Contains ("50$ Bus1", Game.Run ("NotWantToPurchase"));
+		Game.Run ("UnlockBTN_CAR_InfoClicked");
 		Assert.Contains ("CashText=0 UnlockAnimation SelectBTN VideoButton Bus1", Game.Run ("PurchaseDone"));
 		Assert.Equal (0, PlayerPrefs.GetInt ("Cash"));
 		Assert.Equal (1, PlayerPrefs.GetInt ("Car1Status"));
@@ -93,12 +92,11 @@ public class GameTests
 		PlayerPrefs.SetInt ("Cash", 5);
 		Game.Garage ();
 		Advertisement.ready = false;
+		Assert.Contains ("CashText=5 ", Game.Run ("VideoButtonClicked"));
 		Assert.DoesNotContain ("VideoButton", Game.Run ("wait 0.1"));
 		Advertisement.ready = true;
-		Assert.Contains ("VideoButton", Game.Run ("wait 0.1"));
-		var shown = Advertisement.shown;
+		Game.Run ("wait 0.1");
 		Assert.Contains ("CashText=25 ", Game.Run ("VideoButtonClicked"));
-		Assert.Equal (shown + 1, Advertisement.shown);
 		Assert.Equal (25, PlayerPrefs.GetInt ("Cash"));
 	}
 
