@@ -230,7 +230,7 @@ public class BusSelectionScript : MonoBehaviour
 		int cash = PlayerPrefs.GetInt ("Cash");
 		cash -= busPrices [CarNo];
 		PlayerPrefs.SetInt ("Cash", cash);
-		cashText.text = cash + (string.Empty);
+		cashText.text = cash + string.Empty;
 
 		SelectBTN.SetActive(true);
 		CarInfoDialouge.SetActive(false);
@@ -239,7 +239,6 @@ public class BusSelectionScript : MonoBehaviour
 	public void SelectButtonClicked ()
 	{
 		PlayerPrefs.SetInt ("SelectedCar", CarNo);
-		int lastlevelPlayed = PlayerPrefs.GetInt ("C_Level");
         GarageDialouge.SetActive(false);
         MainmenuButtons.SetActive(true);
 
