@@ -9,19 +9,19 @@ public class CheckPointsScript : MonoBehaviour
 	/// Static and reset to 0 in Start.
 	/// </summary>
 	public static float cashPrice;
-	bool chakpoint;
+	bool checkpoint;
 	GameObject Controls;
-	AudioSource ad;
-	AudioSource ad1;
+	AudioSource loseAudio;
+	AudioSource checkpointAudio;
 	bool gameEnd;
 
 	void Start ()
 	{
 		gameEnd=false;
-		ad = GameObject.Find ("LoseAudioEffect").GetComponent<AudioSource> ();
-		ad1 = GameObject.Find ("checkPointSoundEffect").GetComponent<AudioSource> ();
+		loseAudio = GameObject.Find ("LoseAudioEffect").GetComponent<AudioSource> ();
+		checkpointAudio = GameObject.Find ("checkPointSoundEffect").GetComponent<AudioSource> ();
 		Controls = GameObject.Find ("Controls");
-		chakpoint = false;
+		checkpoint = false;
 		cashPrice = 0;
 		cashText = GameObject.Find ("CashText").GetComponent<Text> ();
 
@@ -30,7 +30,7 @@ public class CheckPointsScript : MonoBehaviour
 	void Update ()
 	{
 
-		if (chakpoint) {
+		if (checkpoint) {
 			// While the flag is set, cash grows 10 per second. The one-second window set in
 			// OnTriggerEnter adds about 10, shown truncated.
 			cashPrice =cashPrice+( Time.deltaTime * 10); 
@@ -44,16 +44,16 @@ public class CheckPointsScript : MonoBehaviour
 		if (other.gameObject.tag == "checkpointlight") {
 			// Disabling the light stops the same checkpoint paying twice.
 			other.gameObject.SetActive (false);
-			chakpoint = true;
-			ad1.Play ();
-			Invoke ("ReseTimeFun", 1.0f);
+			checkpoint = true;
+			checkpointAudio.Play ();
+			Invoke ("ResetTimeFun", 1.0f);
 		}
 
 	}
 
-	void ReseTimeFun ()
+	void ResetTimeFun ()
 	{
-		chakpoint = false;
+		checkpoint = false;
 	}
 
 
@@ -71,7 +71,7 @@ public class CheckPointsScript : MonoBehaviour
 			// kinematic stops it moving.
 			VehicleManager.SelectedCar.transform.GetChild(3).gameObject.SetActive(true);
 			VehicleManager.SelectedCar.GetComponent<Rigidbody>().isKinematic=true;
-			ad.Play ();
+			loseAudio.Play ();
 
 
 
